@@ -31,10 +31,9 @@ public class sc_Load : MonoBehaviour {
             if (alpha > 0)
                 alpha -= 0.05f;
             else {
-                // Runs on every frame once alpha is 0, since nothing removes or disables this
-                // object here.
                 GameObject objectOnLoad = re.asset as GameObject;
                 Instantiate(objectOnLoad, Vector2.zero, Quaternion.identity);
+                enabled = false;
             }
         }
         sprText.color = sprGear.color = new Color(1, 1, 1, alpha);

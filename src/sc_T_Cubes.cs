@@ -140,6 +140,6 @@ public class sc_T_Cubes : MonoBehaviour {
         state = 2;
         gameObject.layer = 0;
         if (type == 3)
-            sc_God.inGameConnect--;
+            sc_T_God.inGameConnect--;
     }
 }

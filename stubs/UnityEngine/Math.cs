@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine, headless: vectors, colours, Mathf, Random and the 2D rotation.
+using System;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+		public static Vector2 zero { get { return new Vector2(0, 0); } }
+		public static Vector2 one { get { return new Vector2(1, 1); } }
+		public static Vector2 up { get { return new Vector2(0, 1); } }
+		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
+		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+
+		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
+		}
+		public override string ToString() { return string.Format("({0:0.00}, {1:0.00})", x, y); }
+	}
+
+	public struct Vector3
+	{
+		public float x, y, z;
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+
+		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
+	}
+
+	/// <summary>Only the turn about z that a 2D game uses, in degrees.</summary>
+	public struct Quaternion
+	{
+		public float z;
+		public Quaternion(float zDegrees) { z = zDegrees; }
+		public static Quaternion identity { get { return new Quaternion(0); } }
+	}
+
+	public struct Color
+	{
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1) { }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+
+		public static Color Lerp(Color a, Color b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+		}
+		public override string ToString() { return string.Format("RGBA({0:0.00}, {1:0.00}, {2:0.00}, {3:0.00})", r, g, b, a); }
+	}
+
+	public static class Mathf
+	{
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float PingPong(float t, float length)
+		{
+			float m = t % (2 * length);
+			if (m < 0)
+				m += 2 * length;
+			return length - Math.Abs(m - length);
+		}
+	}
+
+	public static class Random
+	{
+		internal static System.Random source = new System.Random(1);
+		public static void InitState(int seed) { source = new System.Random(seed); }
+		/// <summary>From min up to but not including max.</summary>
+		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>Plays the game through the example's command reader, as the start does.</summary>
+	public sealed class Play : IDisposable
+	{
+		public readonly string Prefs = Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N") + ".prefs");
+
+		public string Run(string commands, bool reset = false)
+		{
+			var output = new StringWriter();
+			Example.Commands.Run(new StringReader(commands), output, Prefs, reset);
+			Assert.Empty(UnityEngine.Headless.Player.Errors);
+			return output.ToString();
+		}
+
+		/// <summary>One of the example's input files.</summary>
+		public static string File(string name)
+		{
+			return System.IO.File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "plays", name));
+		}
+
+		public string Saved { get { return System.IO.File.Exists(Prefs) ? System.IO.File.ReadAllText(Prefs) : ""; } }
+
+		public void Dispose() { System.IO.File.Delete(Prefs); }
+	}
+}
