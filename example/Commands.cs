@@ -78,7 +78,7 @@ namespace Example
 			return value;
 		}
 
-		/// <summary>Prints what is on screen: the objects with a visible sprite or a text, and the sounds playing.</summary>
+		/// <summary>Prints what is on screen: the objects there with a visible sprite or a text, and the sounds playing.</summary>
 		static void Look(TextWriter output)
 		{
 			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "[look] {0} at {1:0.00} s", Player.SceneName, Time.time));
@@ -87,6 +87,8 @@ namespace Example
 				{
 					GameObject go = t.gameObject;
 					Vector3 p = t.position, px = Camera.main.WorldToScreenPoint(p);
+					if (px.x < 0 || px.x > Camera.Width || px.y < 0 || px.y > Camera.Height)
+						continue;
 					string at = string.Format(CultureInfo.InvariantCulture, "at ({0:0.00}, {1:0.00}) px ({2:0}, {3:0})", p.x, p.y, px.x, px.y);
 					SpriteRenderer spr = go.GetComponent<SpriteRenderer>();
 					if (spr != null && spr.sprite != null && spr.color.a > 0.005f)

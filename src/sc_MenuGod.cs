@@ -342,8 +342,9 @@ public class sc_MenuGod : MonoBehaviour {
 							pressX = curX;
 						}
 
-						// Any press outside the two mute icons closes an open settings panel.
-						if(hit.collider.tag != "Mute_BGM" && hit.collider.tag != "Mute_SoundEffect")
+						// Any press outside the two mute icons and the settings icon, which opens and closes the
+						// panel itself, closes an open settings panel.
+						if(hit.collider.tag != "Mute_BGM" && hit.collider.tag != "Mute_SoundEffect" && hit.collider.tag != "Pause")
 						{
 							if(setting.On)
 							{
@@ -592,7 +593,7 @@ public class sc_MenuGod : MonoBehaviour {
 					pressX = curX;
 				}
 
-				if(hit.collider.tag != "Mute_BGM" && hit.collider.tag != "Mute_SoundEffect")
+				if(hit.collider.tag != "Mute_BGM" && hit.collider.tag != "Mute_SoundEffect" && hit.collider.tag != "Pause")
 				{
 					if(setting.On)
 					{

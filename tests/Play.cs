@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,6 +11,15 @@ namespace Tests
 	public sealed class Play : IDisposable
 	{
 		public readonly string Prefs = Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N") + ".prefs");
+
+		public Play(string saved = null)
+		{
+			// A new start of the app: the scripts' statics that no Awake sets are fresh.
+			sc_MenuGod.addMoney = 0;
+			sc_MenuSoundManager.mute_BGM = sc_MenuSoundManager.mute_SoundEffect = false;
+			if (saved != null)
+				System.IO.File.WriteAllText(Prefs, saved);
+		}
 
 		public string Run(string commands, bool reset = false)
 		{
@@ -23,6 +33,16 @@ namespace Tests
 		public static string File(string name)
 		{
 			return System.IO.File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "plays", name));
+		}
+
+		public static int Count(string look, string what)
+		{
+			return look.Split('\n').Count(line => line.Contains(what));
+		}
+
+		public static string LastLook(string output)
+		{
+			return output.Substring(output.LastIndexOf("[look]", StringComparison.Ordinal));
 		}
 
 		public string Saved { get { return System.IO.File.Exists(Prefs) ? System.IO.File.ReadAllText(Prefs) : ""; } }

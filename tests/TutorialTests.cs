@@ -6,16 +6,6 @@ namespace Tests
 {
 	public class TutorialTests
 	{
-		static int Count(string look, string what)
-		{
-			return look.Split('\n').Count(line => line.Contains(what));
-		}
-
-		static string LastLook(string output)
-		{
-			return output.Substring(output.LastIndexOf("[look]", StringComparison.Ordinal));
-		}
-
 		[Fact]
 		public void TutorialPlaysThroughToTheMenuAndIsPassed()
 		{
@@ -31,12 +21,12 @@ namespace Tests
 		public void BlockReachingTheBottomResetsTheLevel()
 		{
 			using var play = new Play();
-			string output = play.Run("wait 47\nlook\nwait 2\nlook\n");
+			string output = play.Run("wait 47\nlook\nwait 5\nlook\n");
 			string before = output.Substring(0, output.LastIndexOf("[look]", StringComparison.Ordinal));
-			Assert.Equal(3, Count(before, "-3.07) px"));
-			string after = LastLook(output);
-			Assert.Equal(3, Count(after, "T_NormalCube"));
-			Assert.Equal(3, Count(after, ", 5.38)"));
+			Assert.Equal(3, Play.Count(before, "-3.07) px"));
+			string after = Play.LastLook(output);
+			Assert.Equal(3, Play.Count(after, "T_NormalCube"));
+			Assert.Equal(3, Play.Count(after, ", 4.78)"));
 			Assert.Contains("Hint1", after);
 		}
 
@@ -48,12 +38,12 @@ namespace Tests
 			string shot = "touch 320 115\nmove {0} 115\nwait 0.3\nlift\nwait 0.6\n";
 			using var play = new Play();
 			string fourOpen = toLevel4 + string.Concat(new[] { 320, 230, 410, 140 }.Select(x => string.Format(shot, x))) + "look\n";
-			string look = LastLook(play.Run(fourOpen));
-			Assert.Equal(4, Count(look, "T_ConnectCube_On"));
-			Assert.Equal(1, Count(look, "T_ConnectCube_Off"));
+			string look = Play.LastLook(play.Run(fourOpen));
+			Assert.Equal(4, Play.Count(look, "T_ConnectCube_On"));
+			Assert.Equal(1, Play.Count(look, "T_ConnectCube_Off"));
 
-			look = LastLook(play.Run(fourOpen + string.Format(shot, 500) + "wait 0.5\nlook\n"));
-			Assert.Equal(0, Count(look, "T_ConnectCube"));
+			look = Play.LastLook(play.Run(fourOpen + string.Format(shot, 500) + "wait 0.5\nlook\n"));
+			Assert.Equal(0, Play.Count(look, "T_ConnectCube"));
 			Assert.Contains("Hint9", look);
 		}
 	}
