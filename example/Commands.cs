@@ -19,15 +19,17 @@ namespace Example
 			Scenes.Scenes.Register(reset);
 			Player.LoadScene(Scenes.Scenes.First);
 			string line;
-			while ((line = input.ReadLine()) != null && Do(line.Trim(), output))
+			while ((line = input.ReadLine()) != null && Do(line, output))
 			{
 			}
 			// Unity saves PlayerPrefs on quit.
 			PlayerPrefs.Save();
 		}
 
-		static bool Do(string line, TextWriter output)
+		/// <summary>Plays one command on the running game; false for quit.</summary>
+		public static bool Do(string line, TextWriter output)
 		{
+			line = line.Trim();
 			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (word.Length == 0 || word[0].StartsWith("#"))
 				return true;

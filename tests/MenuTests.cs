@@ -87,6 +87,7 @@ namespace Tests
 			Assert.Contains("sound MenuMusic0 volume 0.00", looks[2]);
 			Assert.DoesNotContain("Mute_BGM", looks[3]);
 			Assert.True(sc_MenuSoundManager.mute_BGM && sc_MenuSoundManager.mute_SoundEffect);
+			Assert.Contains("sound GameMusic_0_0 volume 0.00", play.More(Start + "wait 1\nlook\n"));
 		}
 
 		[Fact]

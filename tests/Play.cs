@@ -29,6 +29,17 @@ namespace Tests
 			return output.ToString();
 		}
 
+		/// <summary>More commands on the game as it stands.</summary>
+		public string More(string commands)
+		{
+			var output = new StringWriter();
+			UnityEngine.Headless.Player.Log = output;
+			foreach (string line in commands.Split('\n'))
+				Example.Commands.Do(line, output);
+			Assert.Empty(UnityEngine.Headless.Player.Errors);
+			return output.ToString();
+		}
+
 		/// <summary>One of the example's input files.</summary>
 		public static string File(string name)
 		{

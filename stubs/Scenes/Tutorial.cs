@@ -96,7 +96,7 @@ namespace Scenes
 			for (int i = 0; i < 4; i++)
 			{
 				gears[i] = Make("Gear" + i, parent, x[i], y[i]);
-				Sprite(gears[i], prefix + (i % 2 == 0 ? "BigGear" : "SmallGear"), 1);
+				Sprite(gears[i], prefix == "" ? null : prefix + (i % 2 == 0 ? "BigGear" : "SmallGear"), 1);
 				gears[i].AddComponent<sc_Rotate>().RotateSpeed = speed[i];
 			}
 			return gears;
@@ -120,10 +120,10 @@ namespace Scenes
 		static GameObject BallPrefab<T>(string prefix, out GameObject explode, out GameObject boom, out GameObject bigBoom) where T : MonoBehaviour, new()
 		{
 			GameObject ball = Make("Ball", null, 0, 0);
-			Sprite(ball, prefix + "Ball", 4);
+			Sprite(ball, prefix == "" ? null : prefix + "Ball", 4);
 			ball.AddComponent<T>();
 			explode = Make("Explode", null, 0, 0, 0);
-			Sprite(explode, prefix + "Explosion", 2).color = new Color(1, 1, 1, 0.5f);
+			Sprite(explode, prefix == "" ? null : prefix + "Explosion", 2).color = new Color(1, 1, 1, 0.5f);
 			Circle(explode, 1.2f);
 			explode.tag = "Explosion";
 			boom = Particles("Boom", 1f);
