@@ -238,7 +238,6 @@ namespace UnityEngine
 		[NonSerialized] public Vector3 localScale = Vector3.one;
 
 		public Transform root { get { return parent == null ? this : parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		/// <summary>Keeps the local position, rotation and scale, so the child follows its new parent.</summary>
