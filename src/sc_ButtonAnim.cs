@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Pause-menu button animations. They play while Time.timeScale is 0, so like sc_PauseManager's
 /// frame counter they step once a frame instead of by Time.deltaTime. speed is in scale per 60
-/// frames and accel is added to it every frame.
+/// frames and accel is added to it every frame; a press-out at (4, -0.5) is over in 25 frames.
 /// </summary>
 public class sc_ButtonAnim : MonoBehaviour
 {
@@ -32,8 +32,8 @@ public class sc_ButtonAnim : MonoBehaviour
 	{
 		if (scaleState != 0)
 		{
-			scale += speed * frameStep;
 			speed += accel;
+			scale += speed * frameStep;
 			if (scaleState == 1)
 			{
 				// Grows from nothing, slowing down, and stops at full size.
