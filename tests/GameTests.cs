@@ -17,7 +17,7 @@ namespace Tests
 			return Player.Roots.SelectMany(root => root.GetComponentsInChildren<sc_Cubes>()).ToList();
 		}
 
-		static sc_God God { get { return GameObject.Find("God").GetComponent<sc_God>(); } }
+		public static sc_God God { get { return GameObject.Find("God").GetComponent<sc_God>(); } }
 
 		static void Frames(int count)
 		{

@@ -19,8 +19,6 @@ namespace Tests
 			return file.Substring(0, file.IndexOf(part, StringComparison.Ordinal));
 		}
 
-		static sc_God God { get { return GameObject.Find("God").GetComponent<sc_God>(); } }
-
 		[Fact]
 		public void ContinueYesClearsTheBoardAndPlaysOnNoEndsTheRoundAndNoAdSaysSo()
 		{
@@ -95,18 +93,18 @@ namespace Tests
 			using var play = new Play("PassTutorial=0\nTotalMoney=10\nHighestScore=200\n");
 			play.Run(GameTests.StartGame);
 			sc_God.Score = 130;
-			God.ChangeGameState(2);
+			GameTests.God.ChangeGameState(2);
 			play.More("wait 3\n");
 			Assert.True(sc_God.GameState >= 4);
 			Assert.Null(GameObject.Find("NewRecord(Clone)"));
 			Assert.Contains("HighestScore=200", play.Saved);
 			Assert.Contains("TotalMoney=12", play.Saved);
-			God.Double();
+			GameTests.God.Double();
 			Assert.Contains("TotalMoney=15", play.Saved);
 
 			play.Run(GameTests.StartGame);
 			sc_God.Score = 260;
-			God.ChangeGameState(2);
+			GameTests.God.ChangeGameState(2);
 			play.More("wait 3\n");
 			Assert.NotNull(GameObject.Find("NewRecord(Clone)"));
 			Assert.Contains("HighestScore=260", play.Saved);

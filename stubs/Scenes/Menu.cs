@@ -106,9 +106,10 @@ namespace Scenes
 		static GameObject Lock(GameObject root, int index, float x)
 		{
 			GameObject lockPanel = Make("Lock" + index, root, x, 0);
-			Sprite(Make("LockBackdrop", lockPanel, 0, 0), "LockBackdrop", 8).color = new Color(1, 1, 1, 1);
-			Box(Make("LockButton", lockPanel, 0, 0), 1.2f, 1f, 5, "Button_Lock");
-			Sprite(lockPanel.transform.GetChild(1).gameObject, "Lock", 9);
+			Sprite(Make("LockBackdrop", lockPanel, 0, 0), "LockBackdrop", 8);
+			GameObject lockButton = Make("LockButton", lockPanel, 0, 0);
+			Sprite(lockButton, "Lock", 9);
+			Box(lockButton, 1.2f, 1f, 5, "Button_Lock");
 			string[] prices = { "PriceBack100", "PriceBack200", "Price100", "Price200" };
 			foreach (string price in prices)
 				Sprite(Make(price, lockPanel, 0, -0.7f), price, 9);
