@@ -121,9 +121,7 @@ public class sc_ContinueAd:MonoBehaviour
 				{
 					if(hit.collider.tag == "Button_Yes")
 					{
-						// The touch path checks readiness of any placement, while the mouse path
-						// checks the "rewardedVideo" placement.
-						if(Advertisement.IsReady())
+						if(Advertisement.IsReady("rewardedVideo"))
 						{
 							anim.SetInteger("Yes_or_No", 1);
 							sc_God.showContinueAd = true;

@@ -573,6 +573,8 @@ public class sc_God : MonoBehaviour
 				// already played it.
 				if(GameState==0)
 					sdManager.PlaySoundEffect(8, 1);//부저소리
+				// One coin per 50 points; for example 349 gives 6.
+				getMoney = (int)(Score/50);
 				// When a continue ad is chosen, saving is left to state 4 after the ad.
 				if(!showContinueAd)
 				{
@@ -583,8 +585,6 @@ public class sc_God : MonoBehaviour
 				{
 					SpeedUp(false);
 				}
-				// One coin per 50 points; for example 349 gives 6.
-				getMoney = (int)(Score/50);
 				break;
 			case 3://최종배터리 출력
 				if(showContinueAd)//계속하는 광고일 경우

@@ -122,7 +122,9 @@ public class sc_TouchPoint : MonoBehaviour {
             if (Input.touches[0].phase == TouchPhase.Began || (!touching &&
                     (Input.touches[0].phase == TouchPhase.Stationary || Input.touches[0].phase == TouchPhase.Moved))) {
                 if (TouchedButton (Input.touches[0].position).collider != null) {
-                    sdManager.PlaySoundEffect (0, 1);
+                    if (!sc_God.powerBall) {
+                        sdManager.PlaySoundEffect (0, 1);
+                    }
                     touching = true;
                     sc_Ball MyBallScript = MyBall.GetComponent<sc_Ball> ();
                     MyBallScript.state = 1;

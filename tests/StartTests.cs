@@ -12,6 +12,7 @@ namespace Tests
 			Assert.Contains("[scene] scene Load\n[look] scene Load", first);
 			Assert.Contains("LoadText", first);
 			Assert.EndsWith("[scene] scene Tutorial\n", first);
+			Assert.Equal(1, Play.Count(first, "[scene] scene Tutorial"));
 
 			System.IO.File.WriteAllText(play.Prefs, "PassTutorial=0\n");
 			Assert.EndsWith("[scene] scene Menu\n", play.Run("wait 1\n"));

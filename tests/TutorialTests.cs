@@ -45,6 +45,7 @@ namespace Tests
 			look = Play.LastLook(play.Run(fourOpen + string.Format(shot, 500) + "wait 0.5\nlook\n"));
 			Assert.Equal(0, Play.Count(look, "T_ConnectCube"));
 			Assert.Contains("Hint9", look);
+			Assert.Equal(0, sc_T_God.inGameConnect);
 		}
 	}
 }

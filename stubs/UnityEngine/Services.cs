@@ -167,13 +167,12 @@ namespace UnityEngine.Advertisements
 		public static ShowResult result = ShowResult.Finished;
 
 		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
-		public static bool IsReady() { return isInitialized && adReady; }
-		public static bool IsReady(string placementId) { return IsReady(); }
+		public static bool IsReady(string placementId) { return isInitialized && adReady; }
 
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Player.Log.WriteLine("[ad] " + placementId);
-			options?.resultCallback?.Invoke(IsReady() ? result : ShowResult.Failed);
+			options?.resultCallback?.Invoke(IsReady(placementId) ? result : ShowResult.Failed);
 		}
 
 		internal static void Reset() { isInitialized = false; adReady = true; result = ShowResult.Finished; }
